@@ -59,7 +59,7 @@ namespace Callaro.RTF.Generation
             for (int b = 0; b < tableWidths.Length; b++)
             {
                 int width = Convert.ToInt32(tableWidths[b]);
-                table.Columns[b].Width = TwipConverter.ToTwip((float)width, MetricUnit.Millimeter);
+                table.Columns[b].Width = TwipConverter.ToTwip(width, MetricUnit.Millimeter);
             }
 
             //write column captions uf table
